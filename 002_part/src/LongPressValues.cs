@@ -1,0 +1,6 @@
+using UnityEngine;
+
+[System.Serializable]
+public class LongPressValues{
+	public GameObject btn_obj;
+}

@@ -1,0 +1,81 @@
+using UnityEngine;
+using UnityEngine.Advertisements;
+using System;
+
+[System.Serializable]
+public class UnityAdsForNextLevel : MyMonoBehaviour{
+	private string bannerID;
+	private string LogMsg;
+	private bool IsAds;
+	public string zoneStr;
+	private float time;
+
+	public UnityAdsForNextLevel(){
+		bannerID = string.Empty;
+		LogMsg = "LogMsg : ";
+		zoneStr = "rewardedVideoZone";
+	}
+
+	public override void Awake () {
+		bannerID = GlobalValues.ANDROID_UNITYADS_ID;
+		Advertisement.Initialize(bannerID, GlobalValues.isTest);
+		time = GlobalValues.AD_LOADING_TIME;
+	}
+	
+	/// <summary>
+	/// Shows the ad once, on the first frame it is ready; IsAds then stops further shows and
+	/// countdown.
+	/// </summary>
+	public override void Update () {
+		if (Advertisement.isReady() && IsAds == false) {
+			ShowOptions options = new ShowOptions();
+
+			Action<ShowResult> completeCb = delegate(ShowResult result) {
+				switch (result) {
+					case ShowResult.Finished:
+						afterAdAppear();
+						break;
+					case ShowResult.Skipped:
+						afterAdAppear();
+						break;
+					// Finished, skipped and failed all grant the same reward.
+					case ShowResult.Failed:
+						afterAdAppear();
+						break;
+				}
+			};
+			options.resultCallback = completeCb;
+
+			Advertisement.Show(zoneStr,options);
+			LogMsg = string.Empty;
+			IsAds = true;
+		}else{
+			// While the ad is not ready, the loading panel stays up and AD_LOADING_TIME counts
+			// down each frame.
+			if(IsAds == false){
+				time -= Time.deltaTime;
+				int minute = Mathf.RoundToInt(time);
+				GlobalValues.loadingPanel.SetActive(true);
+				// When the wait runs out the reward is given without an ad; IsAds stays false, so
+				// later frames can still show an ad or grant again.
+				if(time <= 0){
+					GlobalValues.loadingPanel.SetActive(false);
+					afterAdAppear();
+				}
+				LogMsg = "Loading...";
+			}
+		}
+	}
+	
+	public virtual void afterAdAppear(){
+		// Only the rewarded zone refills energy to PLAYER_ACT_TIME_MAX, saves the refill time and
+		// stops the refill timer at 0.
+		if(zoneStr == "rewardedVideoZone"){
+			GlobalValues.loadingPanel.SetActive(false);
+			GlobalFuncs.SetplayerActValue(GlobalValues.PLAYER_ACT_TIME_MAX);
+			GlobalFuncs.SaveLastTimeAddAct();
+			GlobalValues.playerActTimeTra.GetComponent<PlayerActTimeCtrl>().stopCoroutine();
+			GlobalValues.playerActTimeTra.GetComponent<PlayerActTimeCtrl>().transTime(0);
+		}
+	}
+}
