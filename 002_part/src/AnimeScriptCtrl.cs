@@ -24,10 +24,11 @@ public class AnimeScriptCtrl : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The scene argument is not used; this only counts a scene change.
+	/// Counts the scene change, then loads the named scene.
 	/// </summary>
 	public virtual void changeScene(string scene){
 		GlobalValues.changeTime++;
+		Application.LoadLevel(scene);
 	}
 
 	public virtual void destroy(){

@@ -29,4 +29,20 @@ public class MyMonoBehaviour : MonoBehaviour
 			_cachedGo = gameObject;
 			_cachedTransform = transform;
 	}
+
+	public virtual void Start ()
+	{
+	}
+
+	public virtual void Update ()
+	{
+	}
+
+	public virtual void OnEnable ()
+	{
+	}
+
+	public virtual void onBtn ()
+	{
+	}
 }

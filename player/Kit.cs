@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public static class Kit
+{
+	public static void Scene() { }
+}
