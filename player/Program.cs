@@ -73,8 +73,8 @@ public static class Program
 
 	/// <summary>
 	/// The screen: the scene's name, then each active object that shows something, with its path:
-	/// texts, sprites (with the colour when not plain white), buttons, sliders and panels; in a list,
-	/// the units' local positions and the groups' sizes.
+	/// texts, sprites (with the colour when not plain white), buttons, sliders, panels, the sizes that
+	/// are set, and the local positions of list units.
 	/// </summary>
 	public static string Show()
 	{
@@ -103,7 +103,7 @@ public static class Program
 			RectTransform rt = go.transform as RectTransform;
 			if (parent != null && (groups.Contains(parent.gameObject) || (parent.parent != null && groups.Contains(parent.parent.gameObject) && parent.name == "page_obj")))
 				parts.Add("at (" + Num(go.transform.localPosition.x) + ", " + Num(go.transform.localPosition.y) + ")");
-			if (groups.Contains(go) && rt != null) parts.Add("size " + Num(rt.sizeDelta.x) + " x " + Num(rt.sizeDelta.y));
+			if (rt != null && (rt.sizeDelta.x != 0 || rt.sizeDelta.y != 0)) parts.Add("size " + Num(rt.sizeDelta.x) + " x " + Num(rt.sizeDelta.y));
 			if (parts.Count == 0 && go.name.EndsWith("Panel")) parts.Add("panel");
 			if (parts.Count > 0) screen.Append("  " + Host.PathOf(go) + ": " + string.Join(", ", parts) + "\n");
 		}

@@ -28,11 +28,12 @@ public class GetDataToSetCtrl : MonoBehaviour
 		try{
 			GameObject[] objs = null;
 			if (find_method == FindObjMethod_ENUM.FIND_TAG) {
-
+				objs = GameObject.FindGameObjectsWithTag (find_name);
 			}
 			GameObject obj = objs [0];
 			string d_kind = find_name.Split ("_" [0]) [0];
 			if (d_kind == "imageNumber") {
+				obj.GetComponent <NumbersCtrl>().setNumber (System.Convert.ToInt32 (data));
 			}else if(d_kind == "text"){
 				obj.GetComponent <Text>().text = data.ToString();
 			}else if(d_kind == "image"){
