@@ -39,10 +39,10 @@ public class PlayerActTimeCtrl : TimeCount
 			TimeSpan addTimeSpan = System.DateTime.Now.Subtract(GlobalValues.lastAddActTime);
 			float addTime= (float)addTimeSpan.TotalSeconds;
 			
-			// With ADD_ACT_TIME 300 and 700 s elapsed, 2 energy is added and leftTime is 100.
+			// With ADD_ACT_TIME 300 and 700 s elapsed, 2 energy is added and leftTime is 200.
 			int countV = (int)(addTime / GlobalValues.ADD_ACT_TIME);
 			
-			leftTime = addTime % GlobalValues.ADD_ACT_TIME;
+			leftTime = GlobalValues.ADD_ACT_TIME - addTime % GlobalValues.ADD_ACT_TIME;
 			
 			if(countV > 0)
 			{
