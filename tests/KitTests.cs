@@ -113,6 +113,7 @@ public class KitTests : Play
 		Assert.Equal("digit3", SpriteOf("Digit1"));
 		Assert.Equal(0f, ColorOf("Digit2").a);
 		NumbersCtrl numbers = Get<NumbersCtrl>("Digits");
+		numbers.setNumber(12345);
 		numbers.noNumberDisplayType = 2;
 		Color red = new Color(1, 0, 0, 1);
 		numbers.setNumber(42, red);
