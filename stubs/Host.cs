@@ -18,7 +18,6 @@ namespace UnityEngine
 		internal static object pendingScene;
 		internal static HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 		internal static string sceneName;
-		internal static int sceneIndex = -1;
 		static HashSet<KeyCode> keysPressed = new HashSet<KeyCode>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<ClipPlay> plays = new List<ClipPlay>();
@@ -74,7 +73,6 @@ namespace UnityEngine
 			keysDown.Clear();
 			pendingScene = null;
 			sceneName = null;
-			sceneIndex = -1;
 			quit = false;
 			LeanTween.reset();
 			PlayerPrefs.Reload();
@@ -184,7 +182,6 @@ namespace UnityEngine
 			foreach (GameObject go in roots.ToArray())
 				if (!go.keep) DestroyNow(go);
 			sceneName = scenes[index].Key;
-			sceneIndex = index;
 			Console.WriteLine("[scene] " + sceneName);
 			loading = true;
 			try { scenes[index].Value(); }

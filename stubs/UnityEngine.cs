@@ -329,8 +329,6 @@ namespace UnityEngine
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 		public static Vector2 zero { get { return new Vector2(0, 0); } }
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
-		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-		public override string ToString() { return "(" + Host.Num(x) + ", " + Host.Num(y) + ")"; }
 	}
 
 	public struct Vector3
@@ -581,11 +579,10 @@ namespace UnityEngine.SceneManagement
 	public struct Scene
 	{
 		public string name;
-		public int buildIndex;
 	}
 
 	public static class SceneManager
 	{
-		public static Scene GetActiveScene() { return new Scene { name = Host.sceneName, buildIndex = Host.sceneIndex }; }
+		public static Scene GetActiveScene() { return new Scene { name = Host.sceneName }; }
 	}
 }
