@@ -64,7 +64,6 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (GameObject go in roots.ToArray()) DestroyNow(go);
-			roots.Clear();
 			pendingDestroy.Clear();
 			coroutines.Clear();
 			plays.Clear();
