@@ -37,18 +37,20 @@ public static class Program
 			target = Find(words[1]);
 			if (target == null) { Console.WriteLine("[player] no active object " + words[1]); return; }
 		}
+		float seconds;
+		bool timed = float.TryParse(words[words.Length - 1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds);
 		if (words[0] == "tap" && target != null) {
 			Host.PointerDown(target);
 			Host.PointerUp(target);
 			Host.Click(target);
 			Host.Frame(1f / 60);
-		} else if (words[0] == "hold" && words.Length == 3) {
+		} else if (words[0] == "hold" && words.Length == 3 && timed) {
 			Host.PointerDown(target);
-			Host.Run(Seconds(words[2]));
+			Host.Run(seconds);
 			Host.PointerUp(target);
 			Host.Click(target);
-		} else if (words[0] == "wait" && words.Length == 2) {
-			Host.Run(Seconds(words[1]));
+		} else if (words[0] == "wait" && words.Length == 2 && timed) {
+			Host.Run(seconds);
 		} else if (words[0] == "key" && words.Length == 2 && words[1] == "escape") {
 			Host.Press(KeyCode.Escape);
 			Host.Frame(1f / 60);
@@ -58,8 +60,6 @@ public static class Program
 			Console.WriteLine("[player] commands: tap NAME, hold NAME SECONDS, wait SECONDS, key escape, show, quit");
 		}
 	}
-
-	static float Seconds(string text) { return float.Parse(text, CultureInfo.InvariantCulture); }
 
 	/// <summary>The active object named NAME, or whose path ends with the path A/B.</summary>
 	public static GameObject Find(string name)

@@ -193,7 +193,7 @@ public static class Scenes
 		GameObject list = Obj("NumberList", game);
 		AllSetNormal allNormal = list.AddComponent<AllSetNormal>();
 		init.BtnNumberListTra = list.transform;
-		AnimationClip right = Clip("right", 0.5f, "setNumberRandom", null, 0.5f, "setTouch2", 1, 0.5f, "CreateMultiNumber", null);
+		AnimationClip right = Clip("right", 0.5f, "setNumberRandom", null, 0.5f, "setTouch2", 1, 0.55f, "CreateMultiNumber", null);
 		for (int i = 0; i < 12; i++) {
 			GameObject button = Btn("Number" + i, list, "number_button");
 			Anim(button, "right", right);
@@ -239,7 +239,7 @@ public static class Scenes
 		return zombie;
 	}
 
-	/// <summary>A marksman target: child 0 flies with the number, child 1 bursts and destroys it.</summary>
+	/// <summary>A marksman target: child 0 flies with the number for 3 s, child 1 bursts; both clips end by destroying it.</summary>
 	static GameObject TargetPrefab(int i)
 	{
 		GameObject target = Host.Prefab(Obj("Target" + i, null));
@@ -247,7 +247,8 @@ public static class Scenes
 		MultiNumberCtrl ctrl = target.AddComponent<MultiNumberCtrl>();
 		GameObject fly = Img("Fly", target, "target");
 		fly.GetComponent<RectTransform>().anchoredPosition = new Vector2(120, 150);
-		fly.AddComponent<Animator>();
+		fly.AddComponent<AnimeScriptCtrl>().destroyObj = target;
+		Anim(fly, "fly", Clip("fly", 3f, "destroy", null));
 		ctrl.flyObj = fly;
 		ctrl.numberText = Txt("Number", fly);
 		GameObject boom = Obj("Boom", target);
@@ -282,7 +283,7 @@ public static class Scenes
 		init.titleText = Txt("Title", result);
 		init.scoreText = Txt("Score", result);
 		init.bestText = Txt("Best", result);
-		init.mvpObj = Img("MVP", result, "number1");
+		init.mvpObj = Img("MVP", init.successMode, "number1");
 		init.actValueTextTra = Txt("Energy", result).transform;
 		init.actTimeTextTra = Txt("EnergyTime", result).transform;
 		init.loadingPanel = Hidden("LoadingPanel", result);

@@ -56,7 +56,10 @@ namespace UnityEngine.Advertisements
 		public Action<ShowResult> resultCallback;
 	}
 
-	/// <summary>Ready once initialized; showing an ad prints its zone and reports it finished.</summary>
+	/// <summary>
+	/// Ready once initialized, or never when PLAYER_ADS_OFFLINE is set (a phone with no network);
+	/// showing an ad prints its zone and reports it finished.
+	/// </summary>
 	public static class Advertisement
 	{
 		static bool initialized;
@@ -67,7 +70,7 @@ namespace UnityEngine.Advertisements
 			initialized = true;
 		}
 
-		public static bool isReady() { return initialized; }
+		public static bool isReady() { return initialized && string.IsNullOrEmpty(Environment.GetEnvironmentVariable("PLAYER_ADS_OFFLINE")); }
 
 		public static void Show(string zoneId, ShowOptions options)
 		{

@@ -45,6 +45,9 @@ public class GameTests : Play
 	public void G3_Quit_EscapeQuitsInALaterScene()
 	{
 		Menu();
+		Do("wait abc", "hold BtnMute x");
+		Assert.Equal(2, log.ToString().Split("[player] commands:").Length - 1);
+		Assert.False(Host.quit);
 		Do("key escape");
 		Assert.True(Host.quit);
 	}
@@ -174,6 +177,21 @@ public class GameTests : Play
 		Assert.Equal("9", TextOf("Energy"));
 		Assert.Equal("0:0", TextOf("EnergyTime"));
 		Assert.Equal(9, PlayerPrefs.GetInt("playerActValue"));
+		Restart();
+		PlayerPrefs.SetInt("playerActValue", 3);
+		Environment.SetEnvironmentVariable("PLAYER_ADS_OFFLINE", "1");
+		try {
+			Menu();
+			Do("tap BtnVideo", "wait 2");
+			Assert.True(Obj("LoadingPanel"));
+			Assert.Equal("3", TextOf("Energy"));
+			Wait(28.1f);
+			Assert.False(Obj("LoadingPanel"));
+			Assert.Equal("9", TextOf("Energy"));
+			Assert.Equal(2, log.ToString().Split("[ads] show").Length);
+		} finally {
+			Environment.SetEnvironmentVariable("PLAYER_ADS_OFFLINE", null);
+		}
 	}
 
 	[Fact]
@@ -370,7 +388,7 @@ public class GameTests : Play
 	[Fact]
 	public void G21_Marksman_MatchingTheTargetsNumberBurstsItAnotherMissesATimeOutCostsALife()
 	{
-		Round(3, 0);
+		Round(3, 2);
 		Transform targets = Obj("Targets").transform;
 		int n = GlobalValues.multiNumber;
 		MultiNumberCtrl target = targets.GetChild(0).GetComponent<MultiNumberCtrl>();
@@ -378,7 +396,7 @@ public class GameTests : Play
 		int[] pair = Enumerable.Range(0, 12).Where(i => Button(i).getNumber() == n).Take(2).ToArray();
 		Do("tap Number" + pair[0], "tap Number" + pair[1]);
 		Assert.Equal("boom", target.boomObj.GetComponent<Animator>().triggers.Last());
-		Assert.Equal("19/20", TextOf("Mode3/Count"));
+		Assert.Equal("99/100", TextOf("Mode3/Count"));
 		Assert.Equal(1, GlobalValues.mvpArr[n - 1]);
 		Assert.InRange(Get<Slider>("TimeSlider").normalizedValue, 0.95f, 1f);
 		Do("wait 0.6");
@@ -386,11 +404,24 @@ public class GameTests : Play
 		Assert.NotEqual(target, targets.GetChild(0).GetComponent<MultiNumberCtrl>());
 		Match(Plain);
 		Assert.Equal("miss", Anim("HeartAnime").triggers.Last());
-		Assert.Equal("19/20", TextOf("Mode3/Count"));
+		Assert.Equal("99/100", TextOf("Mode3/Count"));
 		Do("wait 3");
 		Assert.Equal(2, GlobalValues.playerLifeNow);
 		Assert.Equal(GlobalValues.DARK_COLOR, ColorOf("Lives/Life2"));
 		Assert.Equal("main", Scene);
+		Assert.Equal(1, targets.childCount);
+		for (int hit = 2; hit <= 60; hit++) {
+			n = GlobalValues.multiNumber;
+			target = targets.GetChild(0).GetComponent<MultiNumberCtrl>();
+			Assert.Equal(n + "", target.numberText.GetComponent<Text>().text);
+			pair = Enumerable.Range(0, 12).Where(i => Button(i).getNumber() == n).Take(2).ToArray();
+			Assert.Equal(2, pair.Length);
+			Do("tap Number" + pair[0], "tap Number" + pair[1]);
+			Assert.Equal("boom", target.boomObj.GetComponent<Animator>().triggers.Last());
+			Assert.Equal(100 - hit + "/100", TextOf("Mode3/Count"));
+			Do("wait 0.6");
+			Assert.Equal(1, targets.childCount);
+		}
 	}
 
 	[Fact]
@@ -435,7 +466,7 @@ public class GameTests : Play
 		Do("wait 1.1");
 		Assert.Equal("Congratulation !", TextOf("Result/Title"));
 		Assert.Equal("12s", TextOf("Result/Score"));
-		Assert.Equal("number" + n, SpriteOf("Result/MVP"));
+		Assert.Equal("number" + n, SpriteOf("Success/MVP"));
 		Assert.True(Obj("BtnNext"));
 		Assert.False(Obj("BtnRetry"));
 		Assert.Equal(12, PlayerPrefsX.GetIntArray("playerSec0")[0]);
@@ -452,6 +483,7 @@ public class GameTests : Play
 		Assert.True(Obj("BtnRetry"));
 		Assert.False(Obj("BtnNext"));
 		Assert.Equal("30/30", TextOf("Fail1/Title"));
+		Assert.False(Obj("MVP"));
 		Assert.Equal(300, PlayerPrefsX.GetIntArray("playerSec1")[0]);
 		Assert.Equal(0, GlobalValues.playLVNow);
 	}
@@ -469,7 +501,7 @@ public class GameTests : Play
 		Do("wait 1.1");
 		Assert.Equal("5", TextOf("Result/Best"));
 		Assert.Equal(5, PlayerPrefsX.GetIntArray("playerSec0")[0]);
-		Assert.Equal("number4", SpriteOf("Result/MVP"));
+		Assert.Equal("number4", SpriteOf("Success/MVP"));
 	}
 
 	[Fact]
