@@ -144,8 +144,22 @@ public class GameTests : Play
 	[Fact]
 	public void G8_EnergyRefill_CountsTheTimeClosedAndGoesOnAcrossScenes()
 	{
+		Menu();
+		PlayerPrefs.SetString("lastAddActTime", DateTime.Now.AddSeconds(-320).ToBinary().ToString());
+		Do("tap Level0/BtnPlay");
+		PlayerPrefs.Save();
+		Restart();
+		Menu();
+		Assert.Equal("8", TextOf("Energy"));
+		Assert.Matches("^(5:0|4:5.)$", TextOf("EnergyTime"));
+		Restart();
 		PlayerPrefs.SetInt("playerActValue", 5);
 		PlayerPrefs.SetString("lastAddActTime", DateTime.Now.AddSeconds(-700).ToBinary().ToString());
+		Menu();
+		Assert.Equal("7", TextOf("Energy"));
+		Assert.StartsWith("3:1", TextOf("EnergyTime"));
+		PlayerPrefs.Save();
+		Restart();
 		Menu();
 		Assert.Equal("7", TextOf("Energy"));
 		Assert.StartsWith("3:1", TextOf("EnergyTime"));
@@ -189,6 +203,8 @@ public class GameTests : Play
 			Assert.False(Obj("LoadingPanel"));
 			Assert.Equal("9", TextOf("Energy"));
 			Assert.Equal(2, log.ToString().Split("[ads] show").Length);
+			Do("tap Level0/BtnPlay");
+			Assert.Equal(8, PlayerPrefs.GetInt("playerActValue"));
 		} finally {
 			Environment.SetEnvironmentVariable("PLAYER_ADS_OFFLINE", null);
 		}
@@ -277,9 +293,13 @@ public class GameTests : Play
 	{
 		Round(0, 0);
 		GlobalFuncs.GameOver();
-		Do("wait 1.1", "tap BtnRetry", "wait 1.1");
+		GlobalFuncs.SetplayerActValue(9);
+		Do("wait 1.1");
+		PlayerPrefs.SetString("lastAddActTime", DateTime.Now.AddSeconds(-320).ToBinary().ToString());
+		Do("tap BtnRetry", "wait 1.1");
 		Assert.Equal("main", Scene);
-		Assert.Equal(7, GlobalValues.playerActValue);
+		Assert.Equal(8, GlobalValues.playerActValue);
+		Assert.InRange(DateTime.Now - DateTime.FromBinary(long.Parse(PlayerPrefs.GetString("lastAddActTime"))), TimeSpan.Zero, TimeSpan.FromSeconds(5));
 		GlobalFuncs.GameOver();
 		GlobalFuncs.SetplayerActValue(0);
 		Do("wait 1.1", "tap BtnRetry");

@@ -39,7 +39,6 @@ public abstract class Play : IDisposable
 	{
 		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", prefs);
 		Restart();
-		foreach (FieldInfo f in launch.Keys) f.SetValue(null, Fresh(launch[f]));
 		UnityEngine.Random.InitState(1);
 		Console.SetOut(log);
 	}
@@ -54,6 +53,7 @@ public abstract class Play : IDisposable
 	protected static void Restart()
 	{
 		Host.Reset();
+		foreach (FieldInfo f in launch.Keys) f.SetValue(null, Fresh(launch[f]));
 		Scenes.Register();
 	}
 

@@ -31,6 +31,7 @@ public class BtnChooseLV : MyMonoBehaviour
 			if(GlobalValues.playerActValue == GlobalValues.PLAYER_ACT_TIME_MAX - 1)
 			{
 				GlobalValues.playerActTimeTra.GetComponent<PlayerActTimeCtrl>().startTimeCount(GlobalValues.ADD_ACT_TIME);
+				GlobalFuncs.SaveLastTimeAddAct();
 			}
 
 			Application.LoadLevel("main");

@@ -28,6 +28,7 @@ public class BtnStart : MonoBehaviour {
 				// The refill timer starts only when energy drops from full to one below full.
 				if(GlobalValues.playerActValue == GlobalValues.PLAYER_ACT_TIME_MAX - 1){
 					GlobalValues.playerActTimeTra.GetComponent<PlayerActTimeCtrl>().startTimeCount(GlobalValues.ADD_ACT_TIME);
+					GlobalFuncs.SaveLastTimeAddAct();
 				}
 				fadePanel.SetActive(true);
 				GlobalValues.audioPlayerObj.GetComponent<AudioPlayer>().playAudio(GlobalValues.AUDIO_SND_INDEX, GlobalValues.AUDIO_SND_CLICK, false);

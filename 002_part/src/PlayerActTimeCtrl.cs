@@ -49,7 +49,8 @@ public class PlayerActTimeCtrl : TimeCount
 				Debug.Log(countV);
 				// The offline gain is added without clamping to PLAYER_ACT_TIME_MAX.
 				GlobalValues.playerActValue += countV;
-				GlobalFuncs.SaveLastTimeAddAct();
+				GlobalValues.lastAddActTime = GlobalValues.lastAddActTime.AddSeconds(countV * GlobalValues.ADD_ACT_TIME);
+				PlayerPrefs.SetString("lastAddActTime", GlobalValues.lastAddActTime.ToBinary().ToString());
 			}
 
 		}

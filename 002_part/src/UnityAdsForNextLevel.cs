@@ -56,11 +56,11 @@ public class UnityAdsForNextLevel : MyMonoBehaviour{
 				time -= Time.deltaTime;
 				int minute = Mathf.RoundToInt(time);
 				GlobalValues.loadingPanel.SetActive(true);
-				// When the wait runs out the reward is given without an ad; IsAds stays false, so
-				// later frames can still show an ad or grant again.
+				// When the wait runs out the reward is given once without an ad.
 				if(time <= 0){
 					GlobalValues.loadingPanel.SetActive(false);
 					afterAdAppear();
+					IsAds = true;
 				}
 				LogMsg = "Loading...";
 			}
