@@ -31,6 +31,10 @@ public class KitTests : Play
 		Assert.False(Get<ScrollRect>("ListScroll").horizontal);
 		Assert.NotNull(Group.GetChild(0).GetComponent<BtnMsgCreateMsgCtrl>());
 		Assert.Null(Get<KitList>("Kit").create_unit.GetComponent("BtnMsgCreateMsgCtrl"));
+		KitList list = Get<KitList>("Kit");
+		list.list_type = CreateListParent.ListType.Grid;
+		list.setAllDatas();
+		Assert.Equal(new Vector2(400, 550), ((RectTransform)Group).sizeDelta);
 	}
 
 	[Fact]
@@ -56,6 +60,11 @@ public class KitTests : Play
 		Assert.Equal(-90f, grid.GetChild(5).localPosition.y);
 		Assert.Equal(270f, ((RectTransform)grid).sizeDelta.y);
 		Assert.False(Get<ScrollRect>("GridScroll").horizontal);
+		OnlyCreateListParent list = Get<OnlyCreateListParent>("GridScroll");
+		list.one_row_nums = 0;
+		((RectTransform)grid).sizeDelta = Vector2.zero;
+		list.createUnitList(Direct_ENUM.down, 0, 0, Vector2.zero, 300, 300, list.create_unit, grid.gameObject);
+		Assert.Equal(new Vector2(270, 270), ((RectTransform)grid).sizeDelta);
 	}
 
 	[Fact]
@@ -92,6 +101,14 @@ public class KitTests : Play
 		Do("hold BtnLongPress 1.5");
 		Assert.Contains("[log] long-press action", log.ToString());
 		Assert.DoesNotContain("[log] click", log.ToString());
+		log.GetStringBuilder().Clear();
+		Do("tap BtnLongPress", "wait 0.5", "hold BtnLongPress 0.6", "tap BtnLongPress", "hold BtnLongPress 1.5");
+		Assert.Equal(4, log.ToString().Split("[log] click").Length);
+		Assert.Equal(2, log.ToString().Split("[log] long-press action").Length);
+		Do("tap ListGroup/Unit(Clone)");
+		Obj("MsgBoxPanel").SetActive(false);
+		Do("wait 0.5", "hold ListGroup/Unit(Clone) 0.6");
+		Assert.True(Obj("MsgBoxPanel"));
 	}
 
 	[Fact]

@@ -62,6 +62,7 @@ public class BtnLongPressMonoParent : MyMonoBehaviour {
 			btn_obj.GetComponent<Button>().onClick.SetPersistentListenerState(i, UnityEventCallState.RuntimeOnly); 
 		}
 		// Starts the timer that decides a long press after LONG_PRESSED_SECOND seconds.
+		StopCoroutine("pressJudge");
 		StartCoroutine("pressJudge", GlobalValues.LONG_PRESSED_SECOND);
 	}
 	

@@ -233,11 +233,13 @@ public class CreateListParent : GetDataToSetCtrl
 				total_width = (int)(Mathf.Abs (init_pos.x) + unit_width * list_data_count + delta_dis * (list_data_count - 1) + delta_scroll_rect_width);
 			}
 		} else if (list_type == ListType.Grid) {
-			total_width = (int)(Mathf.Abs (init_pos.x) + (grid_distance_x + unit_width) * one_row_nums + delta_scroll_rect_width);
+			// With neither count set, a row holds as many units as fit the list width, as in createUnits.
+			int row_units = (one_row_nums == 0 && one_page_rows == 0) ? Mathf.FloorToInt (getListWidth() / unit_width) : one_row_nums;
+			total_width = (int)(Mathf.Abs (init_pos.x) + (grid_distance_x + unit_width) * row_units + delta_scroll_rect_width);
 			if (one_page_rows == 0) {
 				// Rows round up, so 7 items at 3 per row need 3 rows.
-				int row_nums = list_data_count / one_row_nums;
-				if (list_data_count % one_row_nums != 0)
+				int row_nums = list_data_count / row_units;
+				if (list_data_count % row_units != 0)
 					row_nums += 1;
 				total_height = (int)(Mathf.Abs (init_pos.y) + (grid_distance_y + unit_height) * (row_nums) + delta_scroll_rect_height);
 			} else {

@@ -59,6 +59,7 @@ public class LongPressCtrl : MonoBehaviour {
 		for (int i = 0; i < items; i++){ 
 			btn_obj.GetComponent<Button>().onClick.SetPersistentListenerState(i, UnityEventCallState.RuntimeOnly); 
 		}
+		StopCoroutine("pressJudge");
 		StartCoroutine("pressJudge", GlobalValues.LONG_PRESSED_SECOND);
 	}
 	

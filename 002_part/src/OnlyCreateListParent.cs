@@ -163,14 +163,16 @@ public class OnlyCreateListParent : MyMonoBehaviour
 		}
 		else if (list_type == OnlyCreateListParent.ListType.Grid) {
 			// grid行的correct_width只需看一行放幾個
-			correct_rect_width = (int)(UnityEngine.Mathf.Abs(init_pos.x) + (grid_distance_x + unit_width) * one_row_nums+delta_scroll_rect_width);
+			// With neither count set, a row holds as many units as fit the list width, as in createUnits.
+			int row_units = (one_row_nums == (float)0 && one_page_rows == (float)0) ? (int)UnityEngine.Mathf.Floor(getListWidth() / unit_width) : one_row_nums;
+			correct_rect_width = (int)(UnityEngine.Mathf.Abs(init_pos.x) + (grid_distance_x + unit_width) * row_units+delta_scroll_rect_width);
 
 			if (one_page_rows == (float)0) {
 				// Integer division happens before the float cast, so Floor has nothing to drop.
 				// The remainder check below rounds up: 10 items at 4 per row gives 3 rows.
-				int now_rows = (int)UnityEngine.Mathf.Floor((float)(list_data_count / one_row_nums));
+				int now_rows = (int)UnityEngine.Mathf.Floor((float)(list_data_count / row_units));
 
-				if (list_data_count % one_row_nums != (float)0) {
+				if (list_data_count % row_units != (float)0) {
 					now_rows++;
 				}
 
