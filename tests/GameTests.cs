@@ -411,12 +411,7 @@ public class GameTests : Play
 		Round(3, 2);
 		Transform targets = Obj("Targets").transform;
 		int n = GlobalValues.multiNumber;
-		MultiNumberCtrl target = targets.GetChild(0).GetComponent<MultiNumberCtrl>();
-		Assert.Equal(n + "", target.numberText.GetComponent<Text>().text);
-		int[] pair = Enumerable.Range(0, 12).Where(i => Button(i).getNumber() == n).Take(2).ToArray();
-		Do("tap Number" + pair[0], "tap Number" + pair[1]);
-		Assert.Equal("boom", target.boomObj.GetComponent<Animator>().triggers.Last());
-		Assert.Equal("99/100", TextOf("Mode3/Count"));
+		MultiNumberCtrl target = Hit(99);
 		Assert.Equal(1, GlobalValues.mvpArr[n - 1]);
 		Assert.InRange(Get<Slider>("TimeSlider").normalizedValue, 0.95f, 1f);
 		Do("wait 0.6");
@@ -430,17 +425,24 @@ public class GameTests : Play
 		Assert.Equal(GlobalValues.DARK_COLOR, ColorOf("Lives/Life2"));
 		Assert.Equal("main", Scene);
 		Assert.Equal(1, targets.childCount);
-		for (int hit = 2; hit <= 60; hit++) {
-			n = GlobalValues.multiNumber;
-			target = targets.GetChild(0).GetComponent<MultiNumberCtrl>();
-			Assert.Equal(n + "", target.numberText.GetComponent<Text>().text);
-			pair = Enumerable.Range(0, 12).Where(i => Button(i).getNumber() == n).Take(2).ToArray();
-			Assert.Equal(2, pair.Length);
-			Do("tap Number" + pair[0], "tap Number" + pair[1]);
-			Assert.Equal("boom", target.boomObj.GetComponent<Animator>().triggers.Last());
-			Assert.Equal(100 - hit + "/100", TextOf("Mode3/Count"));
+		for (int left = 98; left >= 40; left--) {
+			Hit(left);
 			Do("wait 0.6");
 			Assert.Equal(1, targets.childCount);
+		}
+
+		// Taps two buttons that hold the target's number: the target bursts and the count drops.
+		MultiNumberCtrl Hit(int left)
+		{
+			int number = GlobalValues.multiNumber;
+			MultiNumberCtrl shown = targets.GetChild(0).GetComponent<MultiNumberCtrl>();
+			Assert.Equal(number + "", shown.numberText.GetComponent<Text>().text);
+			int[] pair = Enumerable.Range(0, 12).Where(i => Button(i).getNumber() == number).Take(2).ToArray();
+			Assert.Equal(2, pair.Length);
+			Do("tap Number" + pair[0], "tap Number" + pair[1]);
+			Assert.Equal("boom", shown.boomObj.GetComponent<Animator>().triggers.Last());
+			Assert.Equal(left + "/100", TextOf("Mode3/Count"));
+			return shown;
 		}
 	}
 

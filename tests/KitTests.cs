@@ -30,8 +30,8 @@ public class KitTests : Play
 		Assert.True(Get<ScrollRect>("ListScroll").vertical);
 		Assert.False(Get<ScrollRect>("ListScroll").horizontal);
 		Assert.NotNull(Group.GetChild(0).GetComponent<BtnMsgCreateMsgCtrl>());
-		Assert.Null(Get<KitList>("Kit").create_unit.GetComponent("BtnMsgCreateMsgCtrl"));
 		KitList list = Get<KitList>("Kit");
+		Assert.Null(list.create_unit.GetComponent("BtnMsgCreateMsgCtrl"));
 		list.list_type = CreateListParent.ListType.Grid;
 		list.setAllDatas();
 		Assert.Equal(new Vector2(400, 550), ((RectTransform)Group).sizeDelta);
