@@ -151,7 +151,7 @@ public class GameTests : Play
 		Restart();
 		Menu();
 		Assert.Equal("8", TextOf("Energy"));
-		Assert.Matches("^(5:0|4:5.)$", TextOf("EnergyTime"));
+		Assert.Matches("^(5:00|4:5.)$", TextOf("EnergyTime"));
 		Restart();
 		PlayerPrefs.SetInt("playerActValue", 5);
 		PlayerPrefs.SetString("lastAddActTime", DateTime.Now.AddSeconds(-700).ToBinary().ToString());
@@ -178,7 +178,7 @@ public class GameTests : Play
 		PlayerPrefs.SetString("lastAddActTime", DateTime.Now.AddSeconds(-1000).ToBinary().ToString());
 		Menu();
 		Assert.Equal("9", TextOf("Energy"));
-		Assert.Equal("0:0", TextOf("EnergyTime"));
+		Assert.Equal("0:00", TextOf("EnergyTime"));
 	}
 
 	[Fact]
@@ -189,7 +189,7 @@ public class GameTests : Play
 		Do("tap BtnVideo", "wait 2");
 		Assert.Contains("[ads] show rewardedVideoZone", log.ToString());
 		Assert.Equal("9", TextOf("Energy"));
-		Assert.Equal("0:0", TextOf("EnergyTime"));
+		Assert.Equal("0:00", TextOf("EnergyTime"));
 		Assert.Equal(9, PlayerPrefs.GetInt("playerActValue"));
 		Restart();
 		PlayerPrefs.SetInt("playerActValue", 3);

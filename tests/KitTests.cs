@@ -48,6 +48,36 @@ public class KitTests : Play
 		Assert.True(Group.GetChild(1).gameObject.activeSelf);
 		Assert.False(Group.GetChild(2).gameObject.activeSelf);
 		Assert.False(Group.GetChild(3).gameObject.activeSelf);
+		Assert.False(Get<ScrollRect>("ListScroll").vertical);
+		list.getData(null);
+		list.setAllDatas();
+		Assert.True(Group.GetChild(3).gameObject.activeSelf);
+		Assert.True(Get<ScrollRect>("ListScroll").vertical);
+	}
+
+	[Fact]
+	public void CreateListParent_PagesAGridFromEachPagesTopAndARebuildMakesNoMoreUnits()
+	{
+		Kit();
+		GameObject holder = new GameObject("Paged");
+		holder.SetActive(false);
+		Transform group = Build.Obj("Group", holder).transform;
+		((RectTransform)group).sizeDelta = new Vector2(640, 880);
+		KitList list = holder.AddComponent<KitList>();
+		list.create_unit = Get<KitList>("Kit").create_unit;
+		list.list_group_obj = group.gameObject;
+		list.unit_type = CreateListParent.UnitType.Image;
+		list.list_type = CreateListParent.ListType.Grid;
+		list.one_row_nums = 1;
+		list.one_page_rows = 2;
+		holder.SetActive(true);
+		Do("wait 0.1");
+		list.setAllDatas();
+		Assert.Equal(2, group.childCount);
+		Assert.Equal(2, group.GetChild(1).childCount);
+		Assert.Equal("Aki", group.GetChild(1).GetChild(0).Find("text_name").GetComponent<Text>().text);
+		Assert.Equal(-150f, group.GetChild(1).GetChild(0).localPosition.y);
+		Assert.False(group.GetChild(1).gameObject.activeSelf);
 	}
 
 	[Fact]
@@ -65,6 +95,13 @@ public class KitTests : Play
 		((RectTransform)grid).sizeDelta = Vector2.zero;
 		list.createUnitList(Direct_ENUM.down, 0, 0, Vector2.zero, 300, 300, list.create_unit, grid.gameObject);
 		Assert.Equal(new Vector2(270, 270), ((RectTransform)grid).sizeDelta);
+		list.one_row_nums = 4;
+		list.list_data_count = 5;
+		list.Awake();
+		Assert.Equal(7, grid.childCount);
+		Assert.True(grid.GetChild(4).gameObject.activeSelf);
+		Assert.False(grid.GetChild(5).gameObject.activeSelf);
+		Assert.True(Get<ScrollRect>("GridScroll").horizontal);
 	}
 
 	[Fact]
@@ -88,6 +125,13 @@ public class KitTests : Play
 		Assert.Equal(4, group.transform.GetChild(0).childCount);
 		Assert.Equal(3, group.transform.GetChild(1).childCount);
 		Assert.False(group.transform.GetChild(1).gameObject.activeSelf);
+		Assert.Equal(0f, group.transform.GetChild(1).GetChild(0).localPosition.y);
+		list.list_data_count = 9;
+		list.Awake();
+		Assert.Equal(3, group.transform.childCount);
+		Assert.Equal(4, group.transform.GetChild(1).childCount);
+		Assert.Equal(1, group.transform.GetChild(2).childCount);
+		Assert.False(group.transform.GetChild(2).gameObject.activeSelf);
 	}
 
 	[Fact]
@@ -222,6 +266,6 @@ public class KitTests : Play
 		GlobalValues.score = GlobalValues.MAX_SCORE;
 		Do("tap BtnScore");
 		Assert.Equal(GlobalValues.MAX_SCORE, GlobalValues.highScore);
-		Assert.Equal(GlobalValues.MAX_SCORE + 10, PlayerPrefs.GetInt("highScore"));
+		Assert.Equal(GlobalValues.MAX_SCORE, PlayerPrefs.GetInt("highScore"));
 	}
 }

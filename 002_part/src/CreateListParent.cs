@@ -178,8 +178,8 @@ public class CreateListParent : GetDataToSetCtrl
 	}
 
 	/// <summary>
-	/// Units are reused: only the shortfall between data rows and existing children is created, and
-	/// extra children are hidden rather than destroyed.
+	/// Units are reused: only the shortfall between data rows and existing units is created, and
+	/// extra units are hidden rather than destroyed.
 	/// </summary>
 	public virtual void createUnitList (Direct_ENUM list_direct, float delta_dis, float unit_distance, 
 	                                     Vector2 init_pos, float list_width, float list_height,
@@ -190,7 +190,8 @@ public class CreateListParent : GetDataToSetCtrl
 		// The pool entry under the key must already hold a List of Hashtable before this runs.
 		unit_lists_data = server_datas_pool [server_datas_pool_key] as List<Hashtable>;
 		list_data_count = unit_lists_data.Count;
-		int list_child_cnt = list_group_obj.transform.childCount;
+		// Counted in units, as a paged grid's group holds its pages.
+		int list_child_cnt = units.Count;
 		int more_count = list_data_count - list_child_cnt;
 		int total_width = 0;
 		int total_height = 0;
@@ -255,14 +256,10 @@ public class CreateListParent : GetDataToSetCtrl
 			RectTransform scroll_rt = scroll_rect_obj.GetComponent <RectTransform> ();
 			int srt_w = (int)scroll_rt.rect.width;
 			int srt_h = (int)scroll_rt.rect.height;
-			// Scrolling is switched off on an axis whose content fits inside the view; it is never
-			// switched back on here.
-			if (total_height <= srt_h)
-				scroll_rect_vertical = false;
-			if (total_width <= srt_w)
-				scroll_rect_horizontal = false;
-			scroll_rect_obj.GetComponent <ScrollRect>().horizontal = scroll_rect_horizontal;
-			scroll_rect_obj.GetComponent <ScrollRect>().vertical = scroll_rect_vertical;
+			// Scrolling is switched off on an axis whose content fits inside the view, and on again
+			// when a rebuild overflows it.
+			scroll_rect_obj.GetComponent <ScrollRect>().horizontal = scroll_rect_horizontal && total_width > srt_w;
+			scroll_rect_obj.GetComponent <ScrollRect>().vertical = scroll_rect_vertical && total_height > srt_h;
 		}
 	}
 
@@ -326,6 +323,9 @@ public class CreateListParent : GetDataToSetCtrl
 				// 2.
 				int genX = add_index % (row_nums);
 				int genY = Mathf.FloorToInt (add_index / (row_nums));
+				// A paged unit's row counts from the top of its page: slot 14 with 3 x 4 pages is row 0.
+				if (one_row_nums != 0 && one_page_rows != 0)
+					genY %= page_rows;
 				unit_unit.transform.position = 
 					unit_unit.transform.TransformPoint (init_pos.x + grid_distance_x * genX + unit_width * genX,
 					                                       init_pos.y - grid_distance_y * genY - unit_height * genY, 0);

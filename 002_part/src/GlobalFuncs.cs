@@ -62,14 +62,13 @@ public class GlobalFuncs
 		if (GlobalValues.score > GlobalValues.highScore) {
 			GlobalValues.isShowNewRecord = true;
 			GlobalValues.highScore = (int)GlobalValues.score;
-			// The reported high score is clamped to MAX_SCORE.
+			// The high score, reported and saved, is clamped to MAX_SCORE.
 			if (GlobalValues.highScore > GlobalValues.MAX_SCORE) {
 				GlobalValues.highScore = GlobalValues.MAX_SCORE;
 			}
 			if (Social.localUser.authenticated)
 				Social.ReportScore ((long)GlobalValues.highScore, id, OnScoreReported);
-			// The saved value is the raw score, not the clamped high score.
-			PlayerPrefs.SetInt ("highScore", (int)GlobalValues.score);
+			PlayerPrefs.SetInt ("highScore", GlobalValues.highScore);
 			PlayerPrefs.Save ();
 		}
 	}

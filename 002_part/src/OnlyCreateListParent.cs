@@ -105,6 +105,21 @@ public class OnlyCreateListParent : MyMonoBehaviour
 		if (list_type == OnlyCreateListParent.ListType.Grid && one_row_nums != (float)0 && one_page_rows != (float)0) {
 			page_obj_list = new System.Collections.Generic.List<UnityEngine.GameObject>();
 		}
+
+		// Children already in the group (clones saved from an edit-mode run) are taken back as the
+		// units, or for a paged grid as the pages and the units they hold.
+		for (int i = 0; i < list_group_obj.transform.childCount; i++) {
+			UnityEngine.Transform child = list_group_obj.transform.GetChild(i);
+			if (page_obj_list == null) {
+				units.Add(child.gameObject);
+			}
+			else {
+				page_obj_list.Add(child.gameObject);
+				for (int j = 0; j < child.childCount; j++) {
+					units.Add(child.GetChild(j).gameObject);
+				}
+			}
+		}
 		
 		createUnitList(list_direct, delta_dis, unit_distance, init_pos, list_width, list_height, create_unit, list_group_obj);
 	} // Awake
@@ -112,8 +127,8 @@ public class OnlyCreateListParent : MyMonoBehaviour
 	// 動態創造上下左右的list
 	virtual public void createUnitList(Direct_ENUM list_direct, float delta_dis, float unit_distance, UnityEngine.Vector2 init_pos, float list_width, float list_height, UnityEngine.GameObject create_unit, UnityEngine.GameObject list_group_obj)
 	{
-		// 子物件數量
-		int group_unit_num = list_group_obj.transform.childCount;
+		// Units already in the group, counted as units since a paged grid's group holds its pages
+		int group_unit_num = units.Count;
 		
 		// 應建立之單位與實際子物件數量的差異
 		int create_num_diff = list_data_count - group_unit_num;
@@ -130,8 +145,7 @@ public class OnlyCreateListParent : MyMonoBehaviour
 			createUnits(create_start_index, create_num_diff);
 		}
 		else {
-			// Surplus units are hidden, not destroyed. This indexes units, which only holds clones
-			// made here, so pre-existing children in the group would not line up with it.
+			// Surplus units are hidden, not destroyed.
 			for (int i = list_data_count; i < group_unit_num; i++) {
 				units[i].SetActive(false);
 			}
@@ -193,17 +207,9 @@ public class OnlyCreateListParent : MyMonoBehaviour
 			int scrollRect_width = (int)getListOfScrollRect_uint_rectT.rect.width;
 			int scrollRect_height = (int)getListOfScrollRect_uint_rectT.rect.height;
 
-			//若高長都只有一個卷軸的高長就設false不設動
-			if (correct_rect_height <= scrollRect_height) {
-				scroll_rect_vertical = false;
-			}
-
-			if (correct_rect_width <= scrollRect_width) {
-				scroll_rect_horizontal = false;
-			}
-		
-			scroll_rect_obj.GetComponent<UnityEngine.UI.ScrollRect>().horizontal = scroll_rect_horizontal;
-			scroll_rect_obj.GetComponent<UnityEngine.UI.ScrollRect>().vertical = scroll_rect_vertical;
+			//若高長都只有一個卷軸的高長就設false不設動; a later build that overflows turns it on again
+			scroll_rect_obj.GetComponent<UnityEngine.UI.ScrollRect>().horizontal = scroll_rect_horizontal && correct_rect_width > scrollRect_width;
+			scroll_rect_obj.GetComponent<UnityEngine.UI.ScrollRect>().vertical = scroll_rect_vertical && correct_rect_height > scrollRect_height;
 		}
 	} // createUnitList
 
@@ -248,8 +254,7 @@ public class OnlyCreateListParent : MyMonoBehaviour
 					}
 					
 					page_obj_list[(int)page_index].transform.SetParent(list_group_obj.transform, false);
-					// units is indexed by add_index, so this assumes units and add_index start
-					// from the same count.
+					// units holds a unit for every slot before add_index, so this is the new clone.
 					units[(int)add_index].transform.SetParent(page_obj_list[(int)page_index].transform, false);
 				}
 				// 以下兩種情況if不會進來，故display_row_nums(one_row_nums)與display_col_nums(one_page_rows)不會作用
@@ -280,6 +285,10 @@ public class OnlyCreateListParent : MyMonoBehaviour
 				// Example: with 4 per row, index 6 goes to column 2, row 1. Rows run downward from
 				// init_pos.
 				int y_index = (int)UnityEngine.Mathf.Floor((float)(add_index / display_row_nums));
+				// A paged unit's row counts from the top of its page: index 6 with 2 x 2 pages is row 1.
+				if (one_row_nums != (float)0 && one_page_rows != (float)0) {
+					y_index %= display_col_nums;
+				}
 
 				// clone object position
 				obj_clone.transform.localPosition = new UnityEngine.Vector3(init_pos.x + ((float)grid_distance_x * x_index) + (unit_width * x_index), 

@@ -125,11 +125,11 @@ public class PlayerActTimeCtrl : TimeCount
 		{
 			int secs = (int)Mathf.Round(seconds);
 
-			// 125 s shows as "2:5"; the second part is not zero-padded.
+			// 125 s shows as "2:05".
 			int h = (int)secs/60;
 			int m = (int)(secs % 60);
 
-			GlobalValues.actTimeTextTra.GetComponent<Text>().text = "" + h + ":" + m;
+			GlobalValues.actTimeTextTra.GetComponent<Text>().text = "" + h + ":" + m.ToString("00");
 		}
 
 
