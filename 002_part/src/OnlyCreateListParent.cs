@@ -127,7 +127,7 @@ public class OnlyCreateListParent : MyMonoBehaviour
 	// 動態創造上下左右的list
 	virtual public void createUnitList(Direct_ENUM list_direct, float delta_dis, float unit_distance, UnityEngine.Vector2 init_pos, float list_width, float list_height, UnityEngine.GameObject create_unit, UnityEngine.GameObject list_group_obj)
 	{
-		// Units already in the group, counted as units since a paged grid's group holds its pages
+		// The units made or taken back in Awake; not the group's children, which for a paged grid are pages
 		int group_unit_num = units.Count;
 		
 		// 應建立之單位與實際子物件數量的差異
