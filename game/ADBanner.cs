@@ -26,6 +26,4 @@ public class ADBanner : MonoBehaviour {
 			Prime31.AdMob.createBanner(GlobalValues.AD_MOB_BANNER_IOS, GlobalValues.AD_MOB_BANNER_ANDROID, Prime31.AdMobBanner.SmartBanner, Prime31.AdMobLocation.BottomCenter);
 		}
 	}
-
-	public virtual void Main(){}
 }

@@ -55,6 +55,4 @@ public class AnimeScriptCtrl : MonoBehaviour {
 		PlayerPrefsX.SetBool("isPlayedTutorial",GlobalValues.isPlayedTutorial);
 		PlayerPrefs.Save();
 	}
-
-	public virtual void Main(){}
 }

@@ -10,6 +10,4 @@ public class BtnAudio : MonoBehaviour {
 		musicName = GlobalFuncs.FindGlobalValues(musicName);
 		GlobalValues.audioPlayerObj.GetComponent<AudioPlayer>().playAudio(GlobalValues.AUDIO_SND_INDEX3,musicName,false);
 	}
-
-	public virtual void Main(){}
 }

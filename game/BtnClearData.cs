@@ -11,6 +11,4 @@ public class BtnClearData : MonoBehaviour {
 		// Deletes every saved key, including the tutorial flag.
 		PlayerPrefs.DeleteAll();
 	}
-
-	public virtual void Main(){}
 }

@@ -10,6 +10,4 @@ public class BtnSetOff : MonoBehaviour {
 	public virtual void onBtn(){
 		transform.parent.gameObject.SetActive(false);
 	}
-
-	public virtual void Main(){}
 }

@@ -67,6 +67,4 @@ public class BtnStart : MonoBehaviour {
 		GlobalValues.changeTime++;
 		Application.LoadLevel(scene);
 	}
-
-	public virtual void Main(){}
 }

@@ -141,7 +141,7 @@ public class CreateListParent : GetDataToSetCtrl
 		{
 			string key = item.Key.ToString ();
 			Transform key_tran = unit_unit.transform.Find (key);
-			string origin_key = key.Split ("_" [0]) [0];
+			string origin_key = key.Split ('_') [0];
 			if (origin_key == "text") {
 				key_tran.GetComponent <Text>().text = (string)unit_unit_datas[key];
 			}else if(origin_key == "imageShow"){

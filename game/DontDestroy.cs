@@ -7,5 +7,4 @@ public class DontDestroy : MonoBehaviour{
 		// scene.
 		DontDestroyOnLoad(this);
 	}
-	public virtual void Main() {}
 }

@@ -31,7 +31,7 @@ public class GetDataToSetCtrl : MonoBehaviour
 				objs = GameObject.FindGameObjectsWithTag (find_name);
 			}
 			GameObject obj = objs [0];
-			string d_kind = find_name.Split ("_" [0]) [0];
+			string d_kind = find_name.Split ('_') [0];
 			if (d_kind == "imageNumber") {
 				obj.GetComponent <NumbersCtrl>().setNumber (System.Convert.ToInt32 (data));
 			}else if(d_kind == "text"){

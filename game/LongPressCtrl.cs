@@ -3,7 +3,6 @@ using UnityEngine.EventSystems;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using System;
-using Boo.Lang.Runtime;
 using System.Collections;
 
 [System.Serializable]

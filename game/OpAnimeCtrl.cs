@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public class OpAnimeCtrl : MonoBehaviour{
@@ -98,6 +97,4 @@ public class OpAnimeCtrl : MonoBehaviour{
 			Application.LoadLevel("tutorial");
 		}
 	}
-
-	public virtual void Main(){}
 }

@@ -1,6 +1,5 @@
-// Small working replacements of two pieces of Unity's old script runtimes (not those runtimes),
-// written from the game's calls: UnityScript's Array and Boo's RuntimeServices.Coerce.
-using System;
+// Small working replacement of UnityScript's Array from Unity's old script runtime (not that
+// runtime), written from the game's calls.
 using System.Collections.Generic;
 
 namespace UnityScript.Lang
@@ -12,18 +11,5 @@ namespace UnityScript.Lang
 		public Array(params object[] items) { this.items = new List<object>(items); }
 
 		public object this[int index] { get { return items[index]; } }
-	}
-}
-
-namespace Boo.Lang.Runtime
-{
-	public static class RuntimeServices
-	{
-		/// <summary>The value itself when it already is of that type, else converted to it.</summary>
-		public static object Coerce(object value, Type toType)
-		{
-			if (value == null || toType.IsInstanceOfType(value)) return value;
-			return Convert.ChangeType(value, toType);
-		}
 	}
 }
