@@ -84,8 +84,6 @@ public class BtnChooseMode : MyMonoBehaviour
 	/// </summary>
 	public virtual void init()
 	{
-		bool infoV = true;
-		
 		GlobalValues.menuChooseImgTra.GetComponent<Image>().sprite = GlobalValues.MenuImgSprArr[GlobalValues.playModeNow];
 		GlobalValues.menuChooseTextTra.GetComponent<Text>().text = GlobalValues.MenuTextArr[GlobalValues.playModeNow];
 		
@@ -121,7 +119,7 @@ public class BtnChooseMode : MyMonoBehaviour
 		for(int i = 0; i < 3; i++)
 		{
 			thisTra = GlobalValues.menuChooseBtnLVGroupTra.GetChild(i);
-			if((lvArr[i] == infoV))
+			if(lvArr[i])
 			{
 				thisTra.GetChild(2).GetComponent<Button>().interactable = true;
 			}

@@ -67,11 +67,10 @@ public class BtnLongPressMonoParent : MyMonoBehaviour {
 	}
 	
 	public virtual void pointerUp(){
-		bool bool_true = true;
 		is_pointer_up = true;
 		// After a long press, the click raised by this release runs neither onBtnFunc nor the
 		// inspector listeners; the next press turns them back on.
-		if(is_long_pressed == bool_true){
+		if(is_long_pressed){
 			is_long_pressed = false;
 			btn_obj.GetComponent<Button>().onClick.RemoveListener(onBtnFunc);
 			// ボタンのOnClick()の数
@@ -89,14 +88,13 @@ public class BtnLongPressMonoParent : MyMonoBehaviour {
 	}
 	
 	public virtual void afterPressJudge(float second, UnityAction long_press_func){
-		bool bool_true = true;
 		StopCoroutine("pressJudge");
 		// Only a pointer still held when the wait ends counts as a long press.
 		if(is_pointer_up == false){
 			is_long_pressed = true;
 			// long_press_func runs only after setLongPress(true); otherwise the press is still
 			// marked long and the click is suppressed.
-			if(is_set_long_press == bool_true){
+			if(is_set_long_press){
 				long_press_func();
 			}
 		}

@@ -155,7 +155,6 @@ public class CreateListParent : GetDataToSetCtrl
 				if(unit_unit_datas[key]!=null){
 					if(key_tran.GetComponent<CanvasGroup>())
 						key_tran.GetComponent <CanvasGroup>().alpha = 1;
-					RectTransform _rt = key_tran.GetComponent <RectTransform>();
 					Sprite spr =  unit_unit_datas[key] as Sprite;
 					 key_tran.GetComponent <Image>().sprite = spr;
 				}else{

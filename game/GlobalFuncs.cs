@@ -7,14 +7,12 @@ public class GlobalFuncs
 {
 	public static int FindDataIndex (List<Hashtable> datas, string data_kind, int find_value)
 	{
-		bool _is = false;
 		int to_index = -1;
 		for (int i = 0; i < datas.Count; i++) {
 			// object.Equals needs the stored value boxed as int; a string or long with the same
 			// number does not match.
 			if (object.Equals (datas [i] [data_kind], find_value)) {
 				to_index = i;
-				_is = true;
 				break;
 			}
 		}
@@ -38,9 +36,8 @@ public class GlobalFuncs
 		string returnStr = inputStr;
 		var _split = inputStr.Split (new char[]{ '.' });
 		if (_split [0] == "GlobalValues") {
-			var file = typeof(GlobalValues).GetField (_split [1]);
-			var data = file.GetValue (typeof(GlobalValues).GetField (_split [1]));
-			returnStr = (string)data;
+			var field = typeof(GlobalValues).GetField (_split [1]);
+			returnStr = (string)field.GetValue (null);
 		}
 		return returnStr;
 	}
@@ -57,8 +54,7 @@ public class GlobalFuncs
 	}
 
 	public static void SaveHighScore(){
-		string id = null;
-		id = GlobalValues.ANDROID_LEABOARD_ID;
+		string id = GlobalValues.ANDROID_LEABOARD_ID;
 		if (GlobalValues.score > GlobalValues.highScore) {
 			GlobalValues.isShowNewRecord = true;
 			GlobalValues.highScore = (int)GlobalValues.score;
@@ -91,8 +87,7 @@ public class GlobalFuncs
 				// All life markers are reset to white for the new monster.
 				GlobalValues.monsterLifeObj.transform.GetChild (i).GetComponent<Image> ().color = GlobalValues.WHITE_COLOR;
 			}
-			int rand = GlobalValues.playLVNow;
-			GameObject monsterObj = UnityEngine.Object.Instantiate (GlobalValues.MonsterType2ObjArr [rand]) as GameObject;
+			GameObject monsterObj = UnityEngine.Object.Instantiate (GlobalValues.MonsterType2ObjArr [GlobalValues.playLVNow]) as GameObject;
 			monsterObj.transform.SetParent(GlobalValues.monsterObj.GetComponent<MonsterTraScript>().monsterAnimeParent.transform, false);
 			DisplayLeftMonster();
 		}else if(GlobalValues.playModeNow == GlobalValues.MODE_EATER){
@@ -115,10 +110,10 @@ public class GlobalFuncs
 			// Collects every number held by at least two buttons, once per matching pair, so
 			// numbers with more copies are picked more often.
 			for(index = 0; index < count; ++index){
-				btn_number = ((BtnNumberCtrlParent)GlobalValues.BtnNumberListTra.GetChild(index).GetComponent<BtnNumberCtrlAttack>()).getNumber();
+				btn_number = GlobalValues.BtnNumberListTra.GetChild(index).GetComponent<BtnNumberCtrlAttack>().getNumber();
 				for(i = 0; i < count; ++i){
 					if(index != i){
-						btn_number_2 = ((BtnNumberCtrlParent)GlobalValues.BtnNumberListTra.GetChild(i).GetComponent<BtnNumberCtrlAttack>()).getNumber();
+						btn_number_2 = GlobalValues.BtnNumberListTra.GetChild(i).GetComponent<BtnNumberCtrlAttack>().getNumber();
 						if(btn_number == btn_number_2){
 							list.Add(btn_number);
 						} 
@@ -126,7 +121,7 @@ public class GlobalFuncs
 				}
 			}
 			// Throws if no two buttons share a number, since the list is then empty.
-			GlobalValues.multiNumber = list[(int)UnityEngine.Random.Range(0, list.Count)];
+			GlobalValues.multiNumber = list[UnityEngine.Random.Range(0, list.Count)];
 
 			int rand = UnityEngine.Random.Range (0, 50);
 			GameObject new_multi_num = null;

@@ -63,11 +63,10 @@ public class LongPressCtrl : MonoBehaviour {
 	}
 	
 	public virtual void pointerUp(){
-		bool bool_true = true;
 		is_pointer_up = true;
 		// After a long press, the click raised by this release runs neither onBtn nor the
 		// inspector listeners.
-		if(is_long_pressed == bool_true){
+		if(is_long_pressed){
 			is_long_pressed = false;
 			btn_obj.GetComponent<Button>().onClick.RemoveListener(onBtn);
 			// ボタンのOnClick()の数
@@ -85,13 +84,12 @@ public class LongPressCtrl : MonoBehaviour {
 	}
 	
 	public virtual void afterPressJudge(float second, UnityAction long_press_func){
-		bool bool_true = true;
 		// Only a pointer still held when the wait ends counts as a long press.
 		if(is_pointer_up == false){
 			is_long_pressed = true;
 			// The callback runs only after setLongPress(true); otherwise the press is still marked
 			// long.
-			if(is_set_long_press == bool_true){
+			if(is_set_long_press){
 				Debug.Log("press for " + second + " seconds");
 				long_press_func();	
 			}

@@ -24,8 +24,8 @@ public class MonsterLifeCtrl : MyMonoBehaviour {
 		hpText.GetComponent<Text>().text = "" + life;
 
 		// The bar is the fraction of life left; 30 of 120 shows a quarter bar.
-		slider.GetComponent<Slider>().normalizedValue = (1.0f * life + 0)
-			/ (1.0f * (GlobalValues.MONSTER_LIFE_ARR[GlobalValues.playModeNow][GlobalValues.playLVNow] + 0));
+		slider.GetComponent<Slider>().normalizedValue = 1.0f * life
+			/ GlobalValues.MONSTER_LIFE_ARR[GlobalValues.playModeNow][GlobalValues.playLVNow];
 		
 	}
 

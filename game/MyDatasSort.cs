@@ -13,7 +13,7 @@ public class CustomSort : IComparer
 	public virtual int Compare(System.Object x, System.Object y){
 		Hashtable x_ht = x as Hashtable;
 		Hashtable y_ht = y as Hashtable;
-		int result = new int ();
+		int result;
 		
 		// Values are parsed from their text form, so each record needs the key with an integer
 		// value or Parse throws.

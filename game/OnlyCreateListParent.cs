@@ -49,8 +49,8 @@ public class OnlyCreateListParent : MyMonoBehaviour
 	protected float unit_distance;
 	protected string server_datas_pool_key = string.Empty;
 
-	private float list_width = (float)640;
-	private float list_height = (float)880;
+	private float list_width = 640;
+	private float list_height = 880;
 	protected System.Collections.Generic.List<System.Collections.Hashtable> unit_lists_data;
 
 	private int unit_list_nums;
@@ -102,7 +102,7 @@ public class OnlyCreateListParent : MyMonoBehaviour
 		
 		// page_obj_list exists only for paged grids. Any code that touches pages must check the
 		// same three conditions or it hits a null list.
-		if (list_type == OnlyCreateListParent.ListType.Grid && one_row_nums != (float)0 && one_page_rows != (float)0) {
+		if (list_type == OnlyCreateListParent.ListType.Grid && one_row_nums != 0 && one_page_rows != 0) {
 			page_obj_list = new System.Collections.Generic.List<UnityEngine.GameObject>();
 		}
 
@@ -138,7 +138,7 @@ public class OnlyCreateListParent : MyMonoBehaviour
 
 		// New clones start after the existing children, so their indices continue the layout
 		// instead of restarting at zero.
-		int create_start_index = (int)group_unit_num;
+		int create_start_index = group_unit_num;
 		
 		// 如果需創更多物件->創建更多，反之亦同
 		if (create_num_diff > 0) {
@@ -151,13 +151,13 @@ public class OnlyCreateListParent : MyMonoBehaviour
 			}
 		}
 
-		if (list_type == OnlyCreateListParent.ListType.Grid && one_row_nums != (float)0 && one_page_rows != (float)0) {
-			int pageSum = (int)page_obj_list.Count;
+		if (list_type == OnlyCreateListParent.ListType.Grid && one_row_nums != 0 && one_page_rows != 0) {
+			int pageSum = page_obj_list.Count;
 
 			if (pageSum > 1) {
 				// Only the first page stays visible; the rest are hidden until paged to.
 				for (int i = 1; i < pageSum; i++) {
-					page_obj_list[(int)i].SetActive(false);
+					page_obj_list[i].SetActive(false);
 				}
 			}
 		}
@@ -178,15 +178,15 @@ public class OnlyCreateListParent : MyMonoBehaviour
 		else if (list_type == OnlyCreateListParent.ListType.Grid) {
 			// grid行的correct_width只需看一行放幾個
 			// With neither count set, a row holds as many units as fit the list width, as in createUnits.
-			int row_units = (one_row_nums == (float)0 && one_page_rows == (float)0) ? (int)UnityEngine.Mathf.Floor(getListWidth() / unit_width) : one_row_nums;
+			int row_units = (one_row_nums == 0 && one_page_rows == 0) ? (int)UnityEngine.Mathf.Floor(getListWidth() / unit_width) : one_row_nums;
 			correct_rect_width = (int)(UnityEngine.Mathf.Abs(init_pos.x) + (grid_distance_x + unit_width) * row_units+delta_scroll_rect_width);
 
-			if (one_page_rows == (float)0) {
-				// Integer division happens before the float cast, so Floor has nothing to drop.
+			if (one_page_rows == 0) {
+				// Integer division happens first, so Floor has nothing to drop.
 				// The remainder check below rounds up: 10 items at 4 per row gives 3 rows.
-				int now_rows = (int)UnityEngine.Mathf.Floor((float)(list_data_count / row_units));
+				int now_rows = (int)UnityEngine.Mathf.Floor(list_data_count / row_units);
 
-				if (list_data_count % row_units != (float)0) {
+				if (list_data_count % row_units != 0) {
 					now_rows++;
 				}
 
@@ -201,7 +201,7 @@ public class OnlyCreateListParent : MyMonoBehaviour
 		if (scroll_rect_obj) {
 			UnityEngine.RectTransform setListOfGroup_uint_rectT = list_group_obj.GetComponent<UnityEngine.RectTransform>();
 
-			setListOfGroup_uint_rectT.sizeDelta = new UnityEngine.Vector2((float)correct_rect_width, (float)correct_rect_height);
+			setListOfGroup_uint_rectT.sizeDelta = new UnityEngine.Vector2(correct_rect_width, correct_rect_height);
 
 			UnityEngine.RectTransform getListOfScrollRect_uint_rectT = scroll_rect_obj.GetComponent<UnityEngine.RectTransform>();
 			int scrollRect_width = (int)getListOfScrollRect_uint_rectT.rect.width;
@@ -233,13 +233,13 @@ public class OnlyCreateListParent : MyMonoBehaviour
 			units.Add(obj_clone);
 			
 			if (list_type == OnlyCreateListParent.ListType.Grid) {
-				if (one_row_nums != (float)0 && one_page_rows != (float)0) {
+				if (one_row_nums != 0 && one_page_rows != 0) {
 					// 每個page要顯示的個數
-					int unit_per_page = (int)(one_row_nums * one_page_rows);
-					int page_index = (int)UnityEngine.Mathf.Floor((float)(add_index / unit_per_page));
+					int unit_per_page = one_row_nums * one_page_rows;
+					int page_index = (int)UnityEngine.Mathf.Floor(add_index / unit_per_page);
 
 					// 以這個條件進來創建page_obj
-					if (add_index % unit_per_page == (float)0)
+					if (add_index % unit_per_page == 0)
 					{
 						UnityEngine.GameObject page_obj = new UnityEngine.GameObject();
 						page_obj.name = "page_obj";
@@ -253,46 +253,46 @@ public class OnlyCreateListParent : MyMonoBehaviour
 						page_obj_list.Add(page_obj);
 					}
 					
-					page_obj_list[(int)page_index].transform.SetParent(list_group_obj.transform, false);
+					page_obj_list[page_index].transform.SetParent(list_group_obj.transform, false);
 					// units holds a unit for every slot before add_index, so this is the new clone.
-					units[(int)add_index].transform.SetParent(page_obj_list[(int)page_index].transform, false);
+					units[add_index].transform.SetParent(page_obj_list[page_index].transform, false);
 				}
 				// 以下兩種情況if不會進來，故display_row_nums(one_row_nums)與display_col_nums(one_page_rows)不會作用
 				else
-				if (one_row_nums != (float)0 && one_page_rows == (float)0)
+				if (one_row_nums != 0 && one_page_rows == 0)
 				{
 					
 				}
 				
-				else if (one_row_nums == (float)0 && one_page_rows != (float)0) { // 獲得一行(one_row_nums)應該要放幾個
+				else if (one_row_nums == 0 && one_page_rows != 0) { // 獲得一行(one_row_nums)應該要放幾個
 					// Columns per row come from spreading this batch over one_page_rows, rounding
 					// up. Example: 10 units over 3 rows gives 3 + 1 = 4.
-					display_row_nums = (int)UnityEngine.Mathf.RoundToInt((float)(create_unit_nums / one_page_rows));
+					display_row_nums = UnityEngine.Mathf.RoundToInt(create_unit_nums / one_page_rows);
 
 					float temp_nums = create_unit_nums % one_page_rows;
 
-					if (temp_nums != (float)0) {
+					if (temp_nums != 0) {
 						display_row_nums++;
 					}
-				} else if (one_row_nums == (float)0 && one_page_rows == (float)0) { // 如果皆為0則為自動取得list_group_obj的寬可以放幾個
+				} else if (one_row_nums == 0 && one_page_rows == 0) { // 如果皆為0則為自動取得list_group_obj的寬可以放幾個
 					// With both counts at 0, the row holds as many units as fit the group width,
 					// ignoring grid_distance_x.
 					display_row_nums = (int)UnityEngine.Mathf.Floor(getListWidth() / unit_width);
 				}
 				
 				// 計算element顯示在哪裡
-				int x_index = (int)add_index % display_row_nums;
+				int x_index = add_index % display_row_nums;
 				// Example: with 4 per row, index 6 goes to column 2, row 1. Rows run downward from
 				// init_pos.
-				int y_index = (int)UnityEngine.Mathf.Floor((float)(add_index / display_row_nums));
+				int y_index = (int)UnityEngine.Mathf.Floor(add_index / display_row_nums);
 				// A paged unit's row counts from the top of its page: index 6 with 2 x 2 pages is row 1.
-				if (one_row_nums != (float)0 && one_page_rows != (float)0) {
+				if (one_row_nums != 0 && one_page_rows != 0) {
 					y_index %= display_col_nums;
 				}
 
 				// clone object position
-				obj_clone.transform.localPosition = new UnityEngine.Vector3(init_pos.x + ((float)grid_distance_x * x_index) + (unit_width * x_index), 
-				                                                            init_pos.y - ((float)grid_distance_y * y_index) - (unit_height * y_index), 0f);
+				obj_clone.transform.localPosition = new UnityEngine.Vector3(init_pos.x + (grid_distance_x * x_index) + (unit_width * x_index), 
+				                                                            init_pos.y - (grid_distance_y * y_index) - (unit_height * y_index), 0f);
 			}
 			else if (list_type == OnlyCreateListParent.ListType.InLine) {
 				// direction是up

@@ -126,8 +126,8 @@ public class PlayerActTimeCtrl : TimeCount
 			int secs = (int)Mathf.Round(seconds);
 
 			// 125 s shows as "2:05".
-			int h = (int)secs/60;
-			int m = (int)(secs % 60);
+			int h = secs/60;
+			int m = secs % 60;
 
 			GlobalValues.actTimeTextTra.GetComponent<Text>().text = "" + h + ":" + m.ToString("00");
 		}

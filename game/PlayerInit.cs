@@ -146,8 +146,8 @@ public class PlayerInit : MyMonoBehaviour
 		}
 		
 		// Both tables are created empty each time and are not filled from the saved arrays here.
-		GlobalValues.playerLV = (float[,])System.Array.CreateInstance(typeof(float), new int[]{GlobalValues.MODE_NUM, GlobalValues.LV_NUM});
-		GlobalValues.playerSec = (float[,])System.Array.CreateInstance(typeof(float), new int[]{GlobalValues.MODE_NUM, GlobalValues.LV_NUM});
+		GlobalValues.playerLV = new float[GlobalValues.MODE_NUM, GlobalValues.LV_NUM];
+		GlobalValues.playerSec = new float[GlobalValues.MODE_NUM, GlobalValues.LV_NUM];
 		
 		UnityEngine.PlayerPrefs.Save();
 		

@@ -20,11 +20,8 @@ public class TimeSlider : MyMonoBehaviour
 	
 	public virtual void transTime(float time)
 	{
-		float timeValue;
-		timeValue = 0;
-		
 		// timeMax must be non-zero or the value becomes NaN or infinity.
-		timeValue = (float)(time / timeMax);
+		float timeValue = time / timeMax;
 		
 		timeSlider.GetComponent<UnityEngine.UI.Slider>().normalizedValue = timeValue;
 	}

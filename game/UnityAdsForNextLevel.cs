@@ -54,7 +54,6 @@ public class UnityAdsForNextLevel : MyMonoBehaviour{
 			// down each frame.
 			if(IsAds == false){
 				time -= Time.deltaTime;
-				int minute = Mathf.RoundToInt(time);
 				GlobalValues.loadingPanel.SetActive(true);
 				// When the wait runs out the reward is given once without an ad.
 				if(time <= 0){
