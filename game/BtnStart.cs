@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using System;
 
 [System.Serializable]
 public class BtnStart : MonoBehaviour {
@@ -35,13 +34,11 @@ public class BtnStart : MonoBehaviour {
 				// An empty musicName keeps the current background music.
 				if(musicName != string.Empty) GlobalValues.audioPlayerObj.GetComponent<AudioPlayer>().playAudio(GlobalValues.AUDIO_BGM_INDEX, musicName, true);
 				fadeImage = fadePanel.GetComponent<Image>();
-				Action<float> completeCb1 = delegate(float val) {f1(val);};
-				Action completeCb1_1 = delegate() {c1();};
 				// Fades the panel image in from alpha 0 to 1 over speed seconds (1 by default),
 				// then loads the scene.
-				LeanTween.value(gameObject, completeCb1, 0, 1, speed)
+				LeanTween.value(gameObject, setFadeAlpha, 0, 1, speed)
 					.setEase((LeanTweenType)animeType)
-					.setOnComplete(completeCb1_1);
+					.setOnComplete(onFadeComplete);
 			}else{
 				Instantiate(GlobalValues.adObj);
 			}
@@ -50,19 +47,17 @@ public class BtnStart : MonoBehaviour {
 			GlobalValues.audioPlayerObj.GetComponent<AudioPlayer>().playAudio(GlobalValues.AUDIO_SND_INDEX, GlobalValues.AUDIO_SND_CLICK, false);
 			if(musicName != string.Empty) GlobalValues.audioPlayerObj.GetComponent<AudioPlayer>().playAudio(GlobalValues.AUDIO_BGM_INDEX, musicName, true);
 			fadeImage = fadePanel.GetComponent<Image>();
-			Action<float> completeCb2 = delegate(float val) {f1(val);};
-			Action completeCb2_1 = delegate() {c1();};
-			LeanTween.value(gameObject, completeCb2, 0, 1, speed)
+			LeanTween.value(gameObject, setFadeAlpha, 0, 1, speed)
 				.setEase((LeanTweenType)animeType)
-				.setOnComplete(completeCb2_1);
+				.setOnComplete(onFadeComplete);
 		}
 	}
 	
-	public virtual void f1(float val){
+	public virtual void setFadeAlpha(float val){
 		fadeImage.color = new Color(1, 1, 1, val);
 	}
 
-	public virtual void c1(){
+	public virtual void onFadeComplete(){
 		// Counts the scene change before loading the target scene.
 		GlobalValues.changeTime++;
 		Application.LoadLevel(scene);

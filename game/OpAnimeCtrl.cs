@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using System;
 
 [System.Serializable]
 public class OpAnimeCtrl : MonoBehaviour{
@@ -17,7 +16,7 @@ public class OpAnimeCtrl : MonoBehaviour{
 
 	/// <summary>
 	/// Runs before Start, so the audio player and tutorial flag are set before the intro tween
-	/// finishes and ct reads the flag.
+	/// finishes and loadNextScene reads the flag.
 	/// </summary>
 	public virtual void Awake(){
 		// The first object assigned wins; later scenes with their own audio player object leave
@@ -35,30 +34,24 @@ public class OpAnimeCtrl : MonoBehaviour{
 	}
 
 	public virtual void Start(){
-		Action<float> completeCb1 = delegate(float val) {f1(val);};
-		Action completeCb2 = delegate() {c2();};
 		// Fades the first anime in from alpha 0 to 1 over speed seconds (1.5 by default), then
-		// runs c2.
-		LeanTween.value(gameObject, completeCb1, 0, 1, speed)
+		// runs fadeOutPanel.
+		LeanTween.value(gameObject, setAnimeAlpha, 0, 1, speed)
 			.setEase((LeanTweenType)animeType)
-			.setOnComplete(completeCb2);
+			.setOnComplete(fadeOutPanel);
 	}
 
-	public virtual void f1(float val){
+	public virtual void setAnimeAlpha(float val){
 		animes[0].GetComponent<CanvasGroup>().alpha = val;
 	}
 
 	public virtual void c1(){
-		Action<float> completeCb2 = delegate(float val) {f2(val);};
-		Action<float> completeCb2_1 = delegate(float val) {f2_1(val);};
-		Action completeCb2_2 = delegate() {c2();};
-
-		LeanTween.value(gameObject, completeCb2, 1, 0, speed)
+		LeanTween.value(gameObject, f2, 1, 0, speed)
 			.setEase((LeanTweenType)animeType)
-			.setOnComplete(completeCb2_2);
-		LeanTween.value(gameObject, completeCb2_1, 0, 1, speed)
+			.setOnComplete(fadeOutPanel);
+		LeanTween.value(gameObject, f2_1, 0, 1, speed)
 			.setEase((LeanTweenType)animeType)
-			.setOnComplete(completeCb2_2);
+			.setOnComplete(fadeOutPanel);
 	}
 		
 	public virtual void f2(float val){
@@ -70,23 +63,21 @@ public class OpAnimeCtrl : MonoBehaviour{
 	}
 
 	/// <summary>
-	/// Fades the panel image's colour alpha from 1 to 0 over a fixed one second, then ct picks the
-	/// next scene.
+	/// Fades the panel image's colour alpha from 1 to 0 over a fixed one second, then loadNextScene
+	/// picks the next scene.
 	/// </summary>
-	public virtual void c2(){
+	public virtual void fadeOutPanel(){
 		panelImg = animes[0].GetComponent<Image>();
-		Action<float> completeCb2 = delegate(float val) {ft(val);};
-		Action completeCb3 = delegate() {ct();};
-		LeanTween.value(gameObject, completeCb2, 1, 0, 1)
+		LeanTween.value(gameObject, setPanelAlpha, 1, 0, 1)
 			.setEase((LeanTweenType)animeType)
-			.setOnComplete(completeCb3);
+			.setOnComplete(loadNextScene);
 	}
 
-	public virtual void ft(float val){
+	public virtual void setPanelAlpha(float val){
 		panelImg.color = new Color(1,1,1,val);
 	}
 
-	public virtual void ct(){
+	public virtual void loadNextScene(){
 		// Cancels any tweens still running on this object before the scene is unloaded.
 		LeanTween.cancel(gameObject);
 		// Players who have finished the tutorial go to the menu; everyone else goes to the

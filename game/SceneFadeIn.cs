@@ -48,15 +48,15 @@ public class SceneFadeIn : UnityEngine.MonoBehaviour
 		//LeanTween
 		fadeImage = fadePanel.GetComponent<UnityEngine.UI.Image>();
 		
-		LeanTween.value(gameObject, new System.Action<float>(f1), 1.0f, 0f, speed).setEase((LeanTweenType)animeType).setOnComplete(new System.Action(c1));
+		LeanTween.value(gameObject, setFadeAlpha, 1.0f, 0f, speed).setEase((LeanTweenType)animeType).setOnComplete(onFadeComplete);
 	}
 	
-	public virtual void f1(float val)
+	public virtual void setFadeAlpha(float val)
 	{
 		fadeImage.color = new UnityEngine.Color(1f, 1f, 1f, val);
 	}
 	
-	public virtual void c1()
+	public virtual void onFadeComplete()
 	{
 		//Buttons on
 		if (startBtn != null) {
