@@ -11,7 +11,7 @@ public class AnimeScriptCtrl : MonoBehaviour {
 	/// </summary>
 	public virtual void audioPlay(string music){
 		string audio = GlobalFuncs.FindGlobalValues(music);
-		GlobalValues.audioPlayerObj.GetComponent<AudioPlayer>().playAudio(1,audio,false);
+		GlobalValues.audioPlayerObj.GetComponent<AudioPlayer>().playAudio(GlobalValues.AUDIO_SND_INDEX,audio,false);
 	}
 
 	public virtual void audioBGMPlayNoLoop(string music){

@@ -116,7 +116,7 @@ public class BtnChooseMode : MyMonoBehaviour
 		
 		// Child 2 of a slot is its play button, enabled only when unlocked; child 0 turns white
 		// once the best time is below INIT_SCORE; child 1 shows the time.
-		for(int i = 0; i < 3; i++)
+		for(int i = 0; i < GlobalValues.LV_NUM; i++)
 		{
 			thisTra = GlobalValues.menuChooseBtnLVGroupTra.GetChild(i);
 			if(lvArr[i])

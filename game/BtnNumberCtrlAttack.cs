@@ -37,12 +37,12 @@ public class BtnNumberCtrlAttack : BtnNumberCtrlParent
 			targetV = new Vector2(fV,sV.y + 300);
 
 		}
-		else if (GlobalValues.playModeNow == 1)
+		else if (GlobalValues.playModeNow == GlobalValues.MODE_KILLER)
 		{
 			GlobalValues.audioPlayerObj.GetComponent<AudioPlayer>().playAudio(GlobalValues.AUDIO_SND_INDEX2,"shoot_laser",false);
 			GlobalValues.digitAnime.SetTrigger("atk");
 		}
-		else if (GlobalValues.playModeNow == 2)
+		else if (GlobalValues.playModeNow == GlobalValues.MODE_EATER)
 		{
 			GlobalValues.audioPlayerObj.GetComponent<AudioPlayer>().playAudio(GlobalValues.AUDIO_SND_INDEX2,"eat",false);
 
@@ -51,14 +51,14 @@ public class BtnNumberCtrlAttack : BtnNumberCtrlParent
 			GlobalValues.catAnime.SetTrigger("eat" + randomN);
 
 		}
-		else if (GlobalValues.playModeNow == 0)
+		else if (GlobalValues.playModeNow == GlobalValues.MODE_MONSTER)
 		{
 
 		}
 
 		// Mode 3 counts a tap only when it matches the multi number (see below); the other modes
 		// count every tap.
-		if(GlobalValues.playModeNow != 3)
+		if(GlobalValues.playModeNow != GlobalValues.MODE_MARKSMAN)
 		{
 			// Tapped numbers are 1-based, so a 1..9 number maps to slots 0..8 of the nine-slot
 			// array.
@@ -99,12 +99,12 @@ public class BtnNumberCtrlAttack : BtnNumberCtrlParent
 
 			}
 
-			if(GlobalValues.playModeNow == 0)
+			if(GlobalValues.playModeNow == GlobalValues.MODE_MONSTER)
 			{
 				GlobalValues.audioPlayerObj.GetComponent<AudioPlayer>().playAudio(GlobalValues.AUDIO_SND_INDEX2,"atkmonster2" ,false);
 				GlobalValues.monsterObj.transform.GetChild(0).GetChild(0).GetComponent<Animator>().SetTrigger("atk2");
 			}
-			else if (GlobalValues.playModeNow == 3)
+			else if (GlobalValues.playModeNow == GlobalValues.MODE_MARKSMAN)
 			{
 				GlobalValues.mvpArr[getNumber() - 1]++;
 			}
@@ -131,7 +131,7 @@ public class BtnNumberCtrlAttack : BtnNumberCtrlParent
 				LeanTween.move(GlobalValues.heartTra.GetComponent<RectTransform>(),targetV,0.1f).setEase(LeanTweenType.easeInOutQuad);
 				GlobalValues.heartTra.GetChild(0).GetComponent<Animator>().SetTrigger("miss");
 			}
-			else if(GlobalValues.playModeNow == 0)
+			else if(GlobalValues.playModeNow == GlobalValues.MODE_MONSTER)
 			{
 				GlobalValues.audioPlayerObj.GetComponent<AudioPlayer>().playAudio(GlobalValues.AUDIO_SND_INDEX2,"atkmonster" ,false);
 				GlobalValues.monsterObj.transform.GetChild(0).GetChild(0).GetComponent<Animator>().SetTrigger("atk1");
@@ -190,7 +190,7 @@ public class BtnNumberCtrlAttack : BtnNumberCtrlParent
 		{
 			GlobalValues.monsterLifeObj.GetComponent<MonsterLifeCtrl>().setLife(GlobalValues.monsterLifeNow);
 		}
-		else if (GlobalValues.playModeNow == 1)
+		else if (GlobalValues.playModeNow == GlobalValues.MODE_KILLER)
 		{
 			// Mode 1 shows life as one icon per point; when life falls to n, icon n is darkened.
 			// Zero and full life change no icon.
@@ -217,25 +217,25 @@ public class BtnNumberCtrlAttack : BtnNumberCtrlParent
 				//enter next level
 				int nextLV = GlobalValues.playLVNow + 1;
 				
-				if(GlobalValues.playModeNow == 0)
+				if(GlobalValues.playModeNow == GlobalValues.MODE_MONSTER)
 				{
 					GlobalValues.playerLV0[nextLV] = true;
 
 					PlayerPrefsX.SetBoolArray("playerLV0",GlobalValues.playerLV0);
 				}
-				else if(GlobalValues.playModeNow == 1)
+				else if(GlobalValues.playModeNow == GlobalValues.MODE_KILLER)
 				{
 					GlobalValues.playerLV1[nextLV] = true;
 					
 					PlayerPrefsX.SetBoolArray("playerLV1",GlobalValues.playerLV1);
 				}
-				else if(GlobalValues.playModeNow == 2)
+				else if(GlobalValues.playModeNow == GlobalValues.MODE_EATER)
 				{
 					GlobalValues.playerLV2[nextLV] = true;
 					
 					PlayerPrefsX.SetBoolArray("playerLV2",GlobalValues.playerLV2);
 				}
-				else if(GlobalValues.playModeNow == 3)
+				else if(GlobalValues.playModeNow == GlobalValues.MODE_MARKSMAN)
 				{
 					GlobalValues.playerLV3[nextLV] = true;
 					

@@ -114,7 +114,7 @@ public class GameInit : MyMonoBehaviour {
 	{
 		
 		// Mode 1 creates its monster only when the timer starts; here it only shows the count.
-		if(GlobalValues.playModeNow != 1)
+		if(GlobalValues.playModeNow != GlobalValues.MODE_KILLER)
 		{
 			GlobalFuncs.createMonster();
 		}

@@ -19,7 +19,7 @@ public class GameTimeSlider : TimeSlider
 	public override void startCount ()
 	{
 
-		if(GlobalValues.playModeNow == 1)
+		if(GlobalValues.playModeNow == GlobalValues.MODE_KILLER)
 		{
 			GlobalFuncs.createMonster();
 		}

@@ -37,7 +37,7 @@ public class ReadyCount : TimeCount
 		numberText.text = "0";
 		GlobalValues.gameTimeSlider.GetComponent<GameTimeSlider>().startCount();
 		
-		if(GlobalValues.playModeNow == 3)
+		if(GlobalValues.playModeNow == GlobalValues.MODE_MARKSMAN)
 		{
 			GlobalFuncs.CreateMultiNumber();
 		}

@@ -32,13 +32,13 @@ public class ResultInit : MyMonoBehaviour {
 		}
 
 		//スコアの初期化
-		if(GlobalValues.playModeNow == 0)
+		if(GlobalValues.playModeNow == GlobalValues.MODE_MONSTER)
 			playerSec = GlobalValues.playerSec0;
-		else if(GlobalValues.playModeNow == 1)
+		else if(GlobalValues.playModeNow == GlobalValues.MODE_KILLER)
 			playerSec = GlobalValues.playerSec1;
-		else if(GlobalValues.playModeNow == 2)
+		else if(GlobalValues.playModeNow == GlobalValues.MODE_EATER)
 			playerSec = GlobalValues.playerSec2;
-		else if(GlobalValues.playModeNow == 3)
+		else if(GlobalValues.playModeNow == GlobalValues.MODE_MARKSMAN)
 			playerSec = GlobalValues.playerSec3;
 
 		// A result of 0 is a loss; any other value counts as a win.
@@ -71,7 +71,7 @@ public class ResultInit : MyMonoBehaviour {
 
 		// Mode 0 shows monster life through MonsterLifeCtrl; other modes show monsters left as
 		// text, e.g. "3/10".
-		if(GlobalValues.playModeNow != 0)
+		if(GlobalValues.playModeNow != GlobalValues.MODE_MONSTER)
 			failModeTitle[GlobalValues.playModeNow].GetComponent<Text>().text = 
 			GlobalValues.monsterLeftNow + "/" + GlobalValues.MONSTER_AMOUNT_ARR[GlobalValues.playModeNow][GlobalValues.playLVNow];
 		else
@@ -97,13 +97,13 @@ public class ResultInit : MyMonoBehaviour {
 		//記録更新
 		if(playerScore < playerSec[GlobalValues.playLVNow] && GlobalValues.result != 0){
 			playerSec[GlobalValues.playLVNow] = playerScore;
-			if(GlobalValues.playModeNow == 0)
+			if(GlobalValues.playModeNow == GlobalValues.MODE_MONSTER)
 				PlayerPrefsX.SetIntArray("playerSec0", playerSec);
-			else if(GlobalValues.playModeNow == 1)
+			else if(GlobalValues.playModeNow == GlobalValues.MODE_KILLER)
 				PlayerPrefsX.SetIntArray("playerSec1", playerSec);
-			else if(GlobalValues.playModeNow == 2)
+			else if(GlobalValues.playModeNow == GlobalValues.MODE_EATER)
 				PlayerPrefsX.SetIntArray("playerSec2", playerSec);
-			else if(GlobalValues.playModeNow == 3)
+			else if(GlobalValues.playModeNow == GlobalValues.MODE_MARKSMAN)
 				PlayerPrefsX.SetIntArray("playerSec3", playerSec);
 
 			PlayerPrefs.Save();

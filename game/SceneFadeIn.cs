@@ -23,7 +23,7 @@ public class SceneFadeIn : UnityEngine.MonoBehaviour
 	public SceneFadeIn()
 	{
 		//LeanTween
-		animeType = 4;
+		animeType = (int)LeanTweenType.easeInOutQuad;
 		speed = 1.0f;
 	}
 
