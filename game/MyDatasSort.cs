@@ -31,9 +31,9 @@ public class CustomSort : IComparer
 
 public class MyDatasSort{
 	public virtual void sort(List<Hashtable> list, string sort_key, bool is_increase){
-		CustomSort _li = new CustomSort (sort_key, is_increase);
+		CustomSort custom_sort = new CustomSort (sort_key, is_increase);
 		// List.Sort is not stable, so records with equal keys may change order.
-		list.Sort (_li.Compare);
+		list.Sort (custom_sort.Compare);
 		if (sort_key != "data_monsterAttribute" && sort_key != "data_characterAttribute") {
 			for (int i = 0; i < list.Count; i++) {
 				// Copies the sort value into the displayed subtext except for the two attribute

@@ -73,19 +73,19 @@ public class OnlyCreateListParent : MyMonoBehaviour
 	/// </summary>
 	public virtual void Awake()
 	{
-		UnityEngine.RectTransform getCreate_unit_rectT = create_unit.GetComponent<UnityEngine.RectTransform>();
+		UnityEngine.RectTransform child_rt = create_unit.GetComponent<UnityEngine.RectTransform>();
 		
-		unit_width = getCreate_unit_rectT.rect.width;
-		unit_height = getCreate_unit_rectT.rect.height;
+		unit_width = child_rt.rect.width;
+		unit_height = child_rt.rect.height;
 		
 		units = new System.Collections.Generic.List<UnityEngine.GameObject>();
 		
 		// get group parent obj size
-		UnityEngine.RectTransform getGroup_unit_rectT = list_group_obj.GetComponent<UnityEngine.RectTransform>();
+		UnityEngine.RectTransform group_rt = list_group_obj.GetComponent<UnityEngine.RectTransform>();
 		
-		list_width = getGroup_unit_rectT.rect.width;
-		list_height = getGroup_unit_rectT.rect.height;
-		list_group_oPos = getGroup_unit_rectT.anchoredPosition;
+		list_width = group_rt.rect.width;
+		list_height = group_rt.rect.height;
+		list_group_oPos = group_rt.anchoredPosition;
 		
 		if (list_direct == Direct_ENUM.down || list_direct == Direct_ENUM.up) {
 			unit_distance = unit_height + delta_dis;
@@ -199,13 +199,13 @@ public class OnlyCreateListParent : MyMonoBehaviour
 
 		// The group is resized, and scrolling adjusted, only when a scroll rect is assigned.
 		if (scroll_rect_obj) {
-			UnityEngine.RectTransform setListOfGroup_uint_rectT = list_group_obj.GetComponent<UnityEngine.RectTransform>();
+			UnityEngine.RectTransform group_rt = list_group_obj.GetComponent<UnityEngine.RectTransform>();
 
-			setListOfGroup_uint_rectT.sizeDelta = new UnityEngine.Vector2(correct_rect_width, correct_rect_height);
+			group_rt.sizeDelta = new UnityEngine.Vector2(correct_rect_width, correct_rect_height);
 
-			UnityEngine.RectTransform getListOfScrollRect_uint_rectT = scroll_rect_obj.GetComponent<UnityEngine.RectTransform>();
-			int scrollRect_width = (int)getListOfScrollRect_uint_rectT.rect.width;
-			int scrollRect_height = (int)getListOfScrollRect_uint_rectT.rect.height;
+			UnityEngine.RectTransform scroll_rt = scroll_rect_obj.GetComponent<UnityEngine.RectTransform>();
+			int scrollRect_width = (int)scroll_rt.rect.width;
+			int scrollRect_height = (int)scroll_rt.rect.height;
 
 			//若高長都只有一個卷軸的高長就設false不設動; a later build that overflows turns it on again
 			scroll_rect_obj.GetComponent<UnityEngine.UI.ScrollRect>().horizontal = scroll_rect_horizontal && correct_rect_width > scrollRect_width;
@@ -220,7 +220,7 @@ public class OnlyCreateListParent : MyMonoBehaviour
 	{
 		// 建立多少的量
 		int display_row_nums = one_row_nums;						// 一行可以顯示幾個
-		int display_col_nums = one_page_rows;						// "一個page"有幾列
+		int page_rows = one_page_rows;						// "一個page"有幾列
 		
 		// 增加 UnitList boject
 		for (int i = 0; i < create_unit_nums; i++) {
@@ -257,7 +257,7 @@ public class OnlyCreateListParent : MyMonoBehaviour
 					// units holds a unit for every slot before add_index, so this is the new clone.
 					units[add_index].transform.SetParent(page_obj_list[page_index].transform, false);
 				}
-				// 以下兩種情況if不會進來，故display_row_nums(one_row_nums)與display_col_nums(one_page_rows)不會作用
+				// 以下兩種情況if不會進來，故display_row_nums(one_row_nums)與page_rows(one_page_rows)不會作用
 				else
 				if (one_row_nums != 0 && one_page_rows == 0)
 				{
@@ -287,7 +287,7 @@ public class OnlyCreateListParent : MyMonoBehaviour
 				int y_index = (int)UnityEngine.Mathf.Floor(add_index / display_row_nums);
 				// A paged unit's row counts from the top of its page: index 6 with 2 x 2 pages is row 1.
 				if (one_row_nums != 0 && one_page_rows != 0) {
-					y_index %= display_col_nums;
+					y_index %= page_rows;
 				}
 
 				// clone object position

@@ -126,10 +126,10 @@ public class PlayerActTimeCtrl : TimeCount
 			int secs = (int)Mathf.Round(seconds);
 
 			// 125 s shows as "2:05".
-			int h = secs/60;
-			int m = secs % 60;
+			int minutes = secs/60;
+			int remainSecs = secs % 60;
 
-			GlobalValues.actTimeTextTra.GetComponent<Text>().text = "" + h + ":" + m.ToString("00");
+			GlobalValues.actTimeTextTra.GetComponent<Text>().text = "" + minutes + ":" + remainSecs.ToString("00");
 		}
 
 

@@ -4,21 +4,21 @@ using System;
 
 [System.Serializable]
 public class UnityAdsForNextLevel : MyMonoBehaviour{
-	private string bannerID;
+	private string gameID;
 	private string LogMsg;
 	private bool IsAds;
 	public string zoneStr;
 	private float time;
 
 	public UnityAdsForNextLevel(){
-		bannerID = string.Empty;
+		gameID = string.Empty;
 		LogMsg = "LogMsg : ";
 		zoneStr = "rewardedVideoZone";
 	}
 
 	public override void Awake () {
-		bannerID = GlobalValues.ANDROID_UNITYADS_ID;
-		Advertisement.Initialize(bannerID, GlobalValues.isTest);
+		gameID = GlobalValues.ANDROID_UNITYADS_ID;
+		Advertisement.Initialize(gameID, GlobalValues.isTest);
 		time = GlobalValues.AD_LOADING_TIME;
 	}
 	
