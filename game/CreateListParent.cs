@@ -12,7 +12,7 @@ public class CreateListParent : GetDataToSetCtrl
 		InLine,
 		Grid }
 	;
-	public ListType list_type = new ListType ();
+	public ListType list_type = ListType.InLine;
 	public Direct_ENUM list_direct = Direct_ENUM.down;
 	public float delta_dis = 20;
 	public float grid_distance_x;
@@ -46,7 +46,7 @@ public class CreateListParent : GetDataToSetCtrl
 		}
 
 	;
-	public BtnType btn_type = new BtnType ();
+	public BtnType btn_type = BtnType.ChangePanel;
 	
 	public ChangePanelCtrlValues change_panel_values = new ChangePanelCtrlValues ();
 	public TextAsset[] on_btn_script;

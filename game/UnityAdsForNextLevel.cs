@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.Advertisements;
-using System;
 
 [System.Serializable]
 public class UnityAdsForNextLevel : MyMonoBehaviour{
@@ -30,7 +29,7 @@ public class UnityAdsForNextLevel : MyMonoBehaviour{
 		if (Advertisement.isReady() && IsAds == false) {
 			ShowOptions options = new ShowOptions();
 
-			Action<ShowResult> completeCb = delegate(ShowResult result) {
+			options.resultCallback = delegate(ShowResult result) {
 				switch (result) {
 					case ShowResult.Finished:
 						afterAdAppear();
@@ -44,7 +43,6 @@ public class UnityAdsForNextLevel : MyMonoBehaviour{
 						break;
 				}
 			};
-			options.resultCallback = completeCb;
 
 			Advertisement.Show(zoneStr,options);
 			LogMsg = string.Empty;
